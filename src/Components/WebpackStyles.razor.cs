@@ -1,0 +1,28 @@
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
+using Mivolin.Pages.Interfaces;
+
+namespace Mivolin.Pages.Components
+{
+    public partial class WebpackStyles
+    {
+        [Inject]
+        private IWebpackDataLoader? webpackDataLoader { get; set; }
+
+        [Parameter]
+        public string? AppName { get; set; }
+
+        [Parameter]
+        public string? EntrypointName { get; set; }
+
+        private string[]? model;
+
+        /// <summary>
+        /// Each returned link becomes one stylesheet link, in order. A null result renders nothing.
+        /// </summary>
+        protected override async Task OnInitializedAsync()
+        {
+            model = await webpackDataLoader!.GetStylesAsync(AppName, EntrypointName);
+        }
+    }
+}

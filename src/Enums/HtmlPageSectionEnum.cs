@@ -1,0 +1,11 @@
+namespace Mivolin.Pages.Enums;
+
+/// <summary>
+/// Which part of the marketing page to keep; All joins head and body.
+/// </summary>
+public enum HtmlPageSectionEnum
+{
+    All,
+    Header,
+    Body
+}

@@ -1,0 +1,11 @@
+using Mivolin.Pages.Models;
+
+namespace Mivolin.Pages.Interfaces;
+
+/// <summary>
+/// Supplies the fraud-screening page model.
+/// </summary>
+public interface ISignifydService
+{
+    SignifydModel GetModel();
+}
