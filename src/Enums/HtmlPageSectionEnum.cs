@@ -7,5 +7,6 @@ public enum HtmlPageSectionEnum
 {
     All,
     Header,
-    Body
+    Body,
+    None
 }

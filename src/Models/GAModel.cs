@@ -7,4 +7,5 @@ public class GAModel
 {
   public bool AllowGA { get; set; } = true;
   public string GAToken { get; set; } = null!;
+  public DateTime ServerTime { get; set; }
 }

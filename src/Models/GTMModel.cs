@@ -8,4 +8,5 @@ public class GTMModel
   public bool AllowGTM { get; set; } = true;
   public string GTM { get; set; } = string.Empty;
   public string GA4 { get; set; } = string.Empty;
+  public DateTime ServerTime { get; set; }
 }

@@ -1,0 +1,12 @@
+using System;
+
+namespace Mivolin.Application.Common.Interfaces
+{
+    /// <summary>
+    /// Offset dates for cookie expiry.
+    /// </summary>
+    public interface IDateTimeOffsetService
+    {
+        DateTimeOffset MaxValue { get; }
+    }
+}
