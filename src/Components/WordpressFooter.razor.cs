@@ -12,7 +12,7 @@ namespace Mivolin.Pages.Components
         private string? model;
 
         /// <summary>
-        /// The footer markup is output as encoded text, not raw HTML. Null or empty output renders
+        /// The footer markup is output as raw HTML. Null or empty output renders
         /// nothing.
         /// </summary>
         protected override async Task OnInitializedAsync()

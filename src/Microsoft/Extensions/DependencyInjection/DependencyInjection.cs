@@ -1,6 +1,9 @@
+using AutoMapper;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection.Extensions;
+using Mivolin.Application.Common.Interfaces;
 using Mivolin.Application.Common.Options;
+using Mivolin.Pages.Models;
 using Mivolin.Pages.Interfaces;
 using Mivolin.Pages.Options;
 using Mivolin.Pages.Services;
@@ -23,46 +26,65 @@ namespace Microsoft.Extensions.DependencyInjection
             services.Configure<SignifydOptions>(config => configuration.GetSection("Signifyd").Bind(config));
             services.AddScoped<ISignifydSessionManager, SignifydSessionManager>();
             services.AddScoped<ISignifydService, SignifydService>();
+            services.TryAddSingleton<IDateTimeOffsetService, DateTimeOffsetService>();
+            services.TryAddSingleton<IGuidService, GuidService>();
+            services.TryAddScoped<ICurrentUserService, CurrentUserService>();
+            services.AddHttpContextAccessor();
             return services;
         }
 
         /// <summary>
-        /// The analytics, tag manager, chat, font, Criteo and VWO helpers only bind options; their
-        /// components read the values through IOptions.
+        /// The analytics, tag manager, chat, font, Criteo and VWO methods bind their section and
+        /// register their page-model service as scoped, with the one mapper built from
+        /// MappingProfile; their components read the values through IOptions.
         /// </summary>
         public static IServiceCollection AddGAService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<GAOptions>(config => configuration.GetSection("GA").Bind(config));
+            services.TryAddSingleton<IDateTimeService, DateTimeService>();
+            services.AddScoped<IGAService, GAService>();
+            services.AddMappingProfile();
             return services;
         }
 
         public static IServiceCollection AddGTMService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<GTMOptions>(config => configuration.GetSection("GTM").Bind(config));
+            services.TryAddSingleton<IDateTimeService, DateTimeService>();
+            services.AddScoped<IGTMService, GTMService>();
+            services.AddMappingProfile();
             return services;
         }
 
         public static IServiceCollection AddZDService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<ZDOptions>(config => configuration.GetSection("Zendesk").Bind(config));
+            services.AddScoped<IZDService, ZDService>();
+            services.AddMappingProfile();
             return services;
         }
 
         public static IServiceCollection AddTypekitService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<TypekitOptions>(config => configuration.GetSection("Typekit").Bind(config));
+            services.AddScoped<ITypekitService, TypekitService>();
+            services.AddMappingProfile();
             return services;
         }
 
         public static IServiceCollection AddCriteoService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<CriteoOptions>(config => configuration.GetSection("Criteo").Bind(config));
+            services.AddScoped<ICriteoService, CriteoService>();
+            services.AddMappingProfile();
             return services;
         }
 
         public static IServiceCollection AddVWOService(this IServiceCollection services, IConfiguration configuration)
         {
             services.Configure<VWOOptions>(config => configuration.GetSection("VWO").Bind(config));
+            services.AddScoped<IVWOService, VWOService>();
+            services.AddMappingProfile();
             return services;
         }
 
@@ -93,6 +115,7 @@ namespace Microsoft.Extensions.DependencyInjection
                 config.WebRootPath = webRootPath;
             });
 
+            services.AddMemoryCache();
             // Singleton, so one loader instance serves every request for the app's lifetime.
             services.AddSingleton<IEntrypointsLoader, EntrypointsLoader>();
             return services;
@@ -108,6 +131,8 @@ namespace Microsoft.Extensions.DependencyInjection
             // "WordpressDataLoader".
             services.AddHttpClient("WordpressDataLoader");
             services.AddSingleton<IWordpressDataLoader, WordpressDataLoader>();
+            services.AddMemoryCache();
+            services.AddHttpContextAccessor();
             return services;
         }
 
@@ -118,6 +143,16 @@ namespace Microsoft.Extensions.DependencyInjection
             // Scoped here while the Wordpress loader is a singleton, so a new instance is built
             // for each request.
             services.AddScoped<IWebpackDataLoader, WebpackDataLoader>();
+            services.AddHttpClient();
+            return services;
+        }
+
+        /// <summary>
+        /// One mapper for every page-model service, however many of the methods above are called.
+        /// </summary>
+        private static IServiceCollection AddMappingProfile(this IServiceCollection services)
+        {
+            services.TryAddSingleton<IMapper>(_ => new MapperConfiguration(config => config.AddProfile<MappingProfile>()).CreateMapper());
             return services;
         }
     }
