@@ -1,7 +1,7 @@
 namespace Mivolin.Pages.Enums;
 
 /// <summary>
-/// Which part of the marketing page to keep; All joins head and body.
+/// Which part of the marketing page to keep; All, like None, joins head and body.
 /// </summary>
 public enum HtmlPageSectionEnum
 {

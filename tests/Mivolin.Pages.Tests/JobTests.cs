@@ -1,12 +1,11 @@
+using AutoMapper;
 using System.Globalization;
 using System.Net;
 using System.Security.Claims;
-using System.Text;
 using System.Text.RegularExpressions;
 using Mivolin.Pages.Components;
 using Mivolin.Pages.Enums;
 using Mivolin.Pages.Interfaces;
-using AutoMapper;
 
 namespace Mivolin.Pages.Tests;
 
