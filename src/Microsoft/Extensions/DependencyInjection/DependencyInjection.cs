@@ -89,7 +89,7 @@ namespace Microsoft.Extensions.DependencyInjection
         }
 
         /// <summary>
-        /// Registers every snippet's settings in one call. It does not add the entrypoint,
+        /// Registers every snippet's settings and services in one call. It does not add the entrypoint,
         /// Wordpress or Webpack loaders, which need their own calls.
         /// </summary>
         public static IServiceCollection RegisterRazorComponentsAndServices(this IServiceCollection services, IConfiguration configuration)
