@@ -12,8 +12,7 @@ namespace Mivolin.Pages.Components
         private string? model;
 
         /// <summary>
-        /// The footer markup is output as raw HTML. Null or empty output renders
-        /// nothing.
+        /// The footer markup is output as raw HTML. Null or empty output renders nothing.
         /// </summary>
         protected override async Task OnInitializedAsync()
         {

@@ -89,8 +89,8 @@ namespace Microsoft.Extensions.DependencyInjection
         }
 
         /// <summary>
-        /// Registers every snippet's settings and services in one call. It does not add the entrypoint,
-        /// Wordpress or Webpack loaders, which need their own calls.
+        /// Registers every snippet's settings and services in one call. It does not add the
+        /// entrypoint, Wordpress or Webpack loaders, which need their own calls.
         /// </summary>
         public static IServiceCollection RegisterRazorComponentsAndServices(this IServiceCollection services, IConfiguration configuration)
         {
