@@ -66,16 +66,16 @@ public class EntrypointsLoader : IEntrypointsLoader
         )
     {
         entryPointName ??= options.EntryPointName;
+        basePath ??= options.BasePath;
 
         EntryPointsModel entries = await LoadAsync(basePath);
-        // The indexer yields null for an unknown name instead of throwing, so the getter can
-        // receive null.
+        // The indexer yields null for an unknown name, which then gives no files.
         EntryPoint? entryPoint = entries[entryPointName];
 
         return new FrontendLinksModel
         {
             BasePath = !string.IsNullOrEmpty(hRefBasePath) ? hRefBasePath : basePath,
-            Files = getter(entryPoint),
+            Files = getter(entryPoint ?? new EntryPoint()),
         };
     }
 

@@ -25,8 +25,9 @@ public sealed class StaticDataLoader : IStaticDataLoader
     {
         var client = httpClientFactory.CreateClient();
         // The first request fetches plainly; each later request waits for the stored result and
-        // sends its ETag, so every call still costs one round trip.
-        return (await cache.AddOrUpdate(uri, async _ => await Add(null), async (_, current) => await Add(await current))).Data;
+        // sends its ETag, so every call still costs one round trip. After a failed fetch the next
+        // request fetches plainly again.
+        return (await cache.AddOrUpdate(uri, async _ => await Add(null), async (_, current) => await Add(current.IsFaulted || current.IsCanceled ? null : await current))).Data;
 
         async Task<CacheItem> Add(CacheItem? data)
         {
@@ -39,8 +40,7 @@ public sealed class StaticDataLoader : IStaticDataLoader
             if (data is not null && response.StatusCode == HttpStatusCode.NotModified)
                 return data;
 
-            // A failed status throws, and the faulted task then stays stored for that URI, so
-            // later calls for it also fail.
+            // A failed status throws; the next call for that URI fetches again.
             response.EnsureSuccessStatusCode();
             string etag = response.Headers.ETag?.ToString() ?? string.Empty;
             return new CacheItem(await response.Content.ReadAsStringAsync(), etag);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using HtmlAgilityPack;
@@ -39,9 +40,9 @@ public class WordpressDataLoader : IWordpressDataLoader
 
     public Task<string> LoadHeaderAsync(HtmlPageSectionEnum section = HtmlPageSectionEnum.All)
     {
-        // One cache entry per section with no expiry; the first request's host and address decide
-        // what every later visitor gets.
-        return cache.GetOrCreateAsync($"header{section}", async e =>
+        // One cache entry per section and host with no expiry; the first request from a host
+        // decides what later visitors to that host get.
+        return cache.GetOrCreateAsync($"header{section}{httpContextAccessor.HttpContext?.Request.Host.Value}", async e =>
         {
             // Needs a live request, so it cannot run outside request handling.
             var httpRequest = httpContextAccessor.HttpContext?.Request ?? throw new InvalidOperationException();
@@ -78,7 +79,7 @@ public class WordpressDataLoader : IWordpressDataLoader
 
     public Task<string> LoadFooterAsync()
     {
-        return cache.GetOrCreateAsync("footer", async e =>
+        return cache.GetOrCreateAsync($"footer{httpContextAccessor.HttpContext?.Request.Host.Value}", async e =>
         {
             var httpRequest = httpContextAccessor.HttpContext?.Request ?? throw new InvalidOperationException();
             string hostName = httpRequest.Host.Value;
@@ -128,8 +129,8 @@ public class WordpressDataLoader : IWordpressDataLoader
         using var client = httpClientFactory.CreateClient("WordpressDataLoader");
         using var response = await client.SendAsync(request);
 
-        // The status code is not checked, so an error page body is returned and cached like
-        // content.
+        // An error status throws, so nothing is cached and the next request fetches again.
+        response.EnsureSuccessStatusCode();
         return await response.Content.ReadAsStringAsync();        
     }
 
@@ -141,10 +142,8 @@ public class WordpressDataLoader : IWordpressDataLoader
             var addresses = request.Headers[key].OfType<string>().SelectMany(t => t.Split(',')).ToArray();
             if (addresses.Length > 0)
             {
-                var parts = addresses[0].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-                // An IPv6 address is also cut at its first colon; a leading colon falls back to
-                // the whole entry.
-                return (parts.Length > 0) ? parts[0] : addresses[0];
+                // A port is dropped; an entry that is no address is sent as it is.
+                return IPEndPoint.TryParse(addresses[0], out var endPoint) ? endPoint.Address.ToString() : addresses[0];
             }
         }
         return string.Empty;

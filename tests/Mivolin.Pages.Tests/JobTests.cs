@@ -136,6 +136,8 @@ public class JobTests
             "<script defer=\"defer\" src=\"react/main.js\""));
         Assert.Equal("<link type=\"text/css\" rel=\"stylesheet\" href=\"/static/main.css\" />",
             (await host.RenderAsync<ReactStyles>(new() { ["BasePath"] = "react", ["HRefBasePath"] = "/static" })).Trim());
+        Assert.Contains("<script defer=\"defer\" src=\"react/main.js\"", await host.RenderAsync<ReactScripts>());
+        Assert.Equal(string.Empty, (await host.RenderAsync<ReactStyles>(new() { ["EntryPointName"] = "missing" })).Trim());
     }
 
     [Fact]

@@ -26,17 +26,20 @@ public class RuleTests
     }
 
     [Fact]
-    public async Task StaticDataLoaderRevalidatesWithTheStoredETag()
+    public async Task StaticDataLoaderRecoversFromAFailureThenRevalidatesWithTheStoredETag()
     {
-        await using var host = new PageHost(new(), request => request.Headers.IfNoneMatch.Count == 0
+        int calls = 0;
+        await using var host = new PageHost(new(), request => ++calls == 1 ? new(HttpStatusCode.ServiceUnavailable)
+            : request.Headers.IfNoneMatch.Count == 0
             ? new(HttpStatusCode.OK) { Content = new StringContent("first"), Headers = { ETag = new EntityTagHeaderValue("\"v1\"") } }
             : new(HttpStatusCode.NotModified));
         var loader = host.Get<IStaticDataLoader>();
         var uri = new Uri("http://assets.test/data.json");
 
+        await Assert.ThrowsAsync<HttpRequestException>(() => loader.GetAsync(uri));
         Assert.Equal("first", await loader.GetAsync(uri));
         Assert.Equal("first", await loader.GetAsync(uri));
-        Assert.Equal("\"v1\"", host.Requests[1].Headers.IfNoneMatch.Single().ToString());
+        Assert.Equal("\"v1\"", host.Requests[2].Headers.IfNoneMatch.Single().ToString());
     }
 
     [Fact]
@@ -47,12 +50,20 @@ public class RuleTests
     }
 
     [Fact]
-    public async Task MarketingHeaderIsFetchedOnceThenCached()
+    public async Task MarketingHeaderIsCachedPerHostOnlyOnSuccess()
     {
-        await using var host = new PageHost(JobTests.Wordpress, JobTests.MarketingPage);
+        int calls = 0;
+        await using var host = new PageHost(JobTests.Wordpress,
+            request => ++calls == 1 ? new(HttpStatusCode.InternalServerError) : JobTests.MarketingPage(request));
         var loader = host.Get<IWordpressDataLoader>();
+        host.Context.Request.Host = new("shop-a.test");
+        await Assert.ThrowsAsync<HttpRequestException>(() => loader.LoadHeaderAsync(HtmlPageSectionEnum.Header));
         string first = await loader.LoadHeaderAsync(HtmlPageSectionEnum.Header);
         Assert.Equal(first, await loader.LoadHeaderAsync(HtmlPageSectionEnum.Header));
-        Assert.Single(host.Requests);
+        Assert.Equal(2, host.Requests.Count);
+
+        host.Context.Request.Host = new("shop-b.test");
+        await loader.LoadHeaderAsync(HtmlPageSectionEnum.Header);
+        Assert.Equal("shop-b.test", host.Requests[2].Headers.Host);
     }
 }
