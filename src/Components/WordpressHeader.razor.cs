@@ -21,8 +21,7 @@ namespace Mivolin.Pages.Components
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            var data = await wordpressDataLoader!.LoadHeaderAsync(Section ?? HtmlPageSectionEnum.None);
-            model = data;
+            model = await wordpressDataLoader!.LoadHeaderAsync(Section ?? HtmlPageSectionEnum.None);
         }
     }
 }

@@ -111,8 +111,7 @@ namespace Microsoft.Extensions.DependencyInjection
             // null.
             services.Configure<EntrypointsLoaderOptions>(config => {
                 configuration.GetSection("EntrypointsLoader").Bind(config);
-                var webRootPath = configuration["PeltetorPixRoot"] ?? String.Empty;
-                config.WebRootPath = webRootPath;
+                config.WebRootPath = configuration["PeltetorPixRoot"] ?? String.Empty;
             });
 
             services.AddMemoryCache();
