@@ -35,7 +35,7 @@ public sealed class WebpackDataLoader : IWebpackDataLoader
         var data = await cache.GetOrAdd(uri, async _ => 
             JsonSerializer.Deserialize<Dictionary<string, WebpackEntrypointModel>>
                 (
-                    await staticDataLoader.GetAsync(uri)!
+                    await staticDataLoader.GetAsync(uri)
                 )!
         );
 
